@@ -1,0 +1,10 @@
+namespace DeepL.Models.Feedback
+{
+    public enum FeedbackTopic
+    {
+        None,
+        Bug,
+        Compliment,
+        Suggestion
+    }
+}

@@ -1,0 +1,7 @@
+namespace DeepL.Utilities.Events
+{
+    public interface IEventPublisher
+    {
+        void Publish<TEvent>(TEvent @event);
+    }
+}

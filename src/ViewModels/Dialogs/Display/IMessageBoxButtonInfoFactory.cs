@@ -1,0 +1,7 @@
+namespace DeepL.ViewModels.Dialogs.Display
+{
+    public interface IMessageBoxButtonInfoFactory
+    {
+        IMessageBoxButtonInfo CreateOkWithCancel();
+    }
+}
