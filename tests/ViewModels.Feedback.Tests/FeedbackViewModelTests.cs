@@ -69,7 +69,7 @@ namespace DeepL.ViewModels.Feedback.Tests
             }, viewModel.PossibleTopics.Select(t => (t.Topic, t.Title, t.EmptyMessageText)));
             Assert.Equal("Choose a topic and write your feedback.", viewModel.EmptyMessageText);
             Choose(TopicViewModel.Bug);
-            Assert.Equal("What went wrong, and what did you do before?", viewModel.EmptyMessageText);
+            Assert.Equal(viewModel.PossibleTopics[1].EmptyMessageText, viewModel.EmptyMessageText);
         }
 
         [Fact]

@@ -1,5 +1,4 @@
 using System;
-using System.Threading;
 using System.Threading.Tasks;
 
 namespace DeepL.Utilities.Extensions
@@ -11,11 +10,8 @@ namespace DeepL.Utilities.Extensions
         /// </summary>
         public static void HandleException(this Task task, Action<Exception> handler)
         {
-            task.ContinueWith(
-                failed => handler(failed.Exception.GetBaseException()),
-                CancellationToken.None,
-                TaskContinuationOptions.OnlyOnFaulted | TaskContinuationOptions.ExecuteSynchronously,
-                TaskScheduler.Default);
+            task.ContinueWith(failed => handler(failed.Exception.GetBaseException()),
+                TaskContinuationOptions.OnlyOnFaulted | TaskContinuationOptions.ExecuteSynchronously);
         }
     }
 }
